@@ -31,16 +31,16 @@ public class AnalyticsManager : MonoBehaviourSingleton <AnalyticsManager> {
 	void ActivityCall(string methodname, params object[] args)
 	{
 		// The current activity is looked up again on every call.
-		AndroidJavaClass unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-		AndroidJavaObject activity = unityActivity.GetStatic<AndroidJavaObject>("currentActivity");
-		activity.Call(methodname, args);
+		using (AndroidJavaClass unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject activity = unityActivity.GetStatic<AndroidJavaObject>("currentActivity"))
+			activity.Call(methodname, args);
 	}
 
 	void SetClientID(params object[] args)
 	{
-		AndroidJavaClass unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-		AndroidJavaObject activity = unityActivity.GetStatic<AndroidJavaObject>("currentActivity");
-		activity.Call("SetClientID", args);
+		using (AndroidJavaClass unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject activity = unityActivity.GetStatic<AndroidJavaObject>("currentActivity"))
+			activity.Call("SetClientID", args);
 	}
 
 	void SaveTotalTimeToServer()

@@ -44,7 +44,7 @@ namespace UnityEngine {
 	}
 
 	// The activity: its calls go to the console and to calls.
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 
 		public static List<string> calls = new List<string> ();
 
@@ -55,6 +55,8 @@ namespace UnityEngine {
 			Console.WriteLine (call);
 			calls.Add (call);
 		}
+
+		public void Dispose () { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject {
