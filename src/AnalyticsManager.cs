@@ -38,9 +38,7 @@ public class AnalyticsManager : MonoBehaviourSingleton <AnalyticsManager> {
 
 	void SetClientID(params object[] args)
 	{
-		using (AndroidJavaClass unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-		using (AndroidJavaObject activity = unityActivity.GetStatic<AndroidJavaObject>("currentActivity"))
-			activity.Call("SetClientID", args);
+		ActivityCall ("SetClientID", args);
 	}
 
 	void SaveTotalTimeToServer()
